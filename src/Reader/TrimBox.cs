@@ -27,7 +27,7 @@ public class TrimBox
 			float top = height - num;
 			PdfDictionary pageN = pdfReader.GetPageN(i);
 			iTextSharp.text.Rectangle rectangle = new iTextSharp.text.Rectangle(left, bottom, right, top);
-			pageN.Put(PdfName.TRIMBOX, new PdfRectangle(rectangle));
+			pageN.Put(PdfName.Trimbox, new PdfRectangle(rectangle));
 			pdfCopy.AddPage(importedPage);
 		}
 	}

@@ -27,7 +27,7 @@ namespace QuaraNo.Common.Pdf.Reader
         public void RenderImage(ImageRenderInfo renderInfo)
         {
             PdfImageObject image = renderInfo.GetImage();
-            PdfObject filter = image.Get(PdfName.FILTER);
+            PdfObject filter = image.Get(PdfName.Filter);
 
             Image bitmap = image.GetDrawingImage();
 
@@ -35,13 +35,13 @@ namespace QuaraNo.Common.Pdf.Reader
             {
                 var fileExt = ".";
 
-                if (filter == PdfName.DCTDECODE)
+                if (filter == PdfName.Dctdecode)
                     fileExt += PdfImageObject.ImageBytesType.JPG.FileExtension;
-                else if (filter == PdfName.JPXDECODE)
+                else if (filter == PdfName.Jpxdecode)
                     fileExt += PdfImageObject.ImageBytesType.JP2.FileExtension;
-                else if (filter == PdfName.FLATEDECODE)
+                else if (filter == PdfName.Flatedecode)
                     fileExt += PdfImageObject.ImageBytesType.PNG.FileExtension;
-                else if (filter == PdfName.LZWDECODE)
+                else if (filter == PdfName.Lzwdecode)
                     fileExt += PdfImageObject.ImageBytesType.CCITT.FileExtension;
 
                 Images.Add(bitmap, fileExt);

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using QuaraNo.Common.Imaging;
+using QuaraNo.Common.Pdf.Extensions;
 
 namespace QuaraNo.Common.Pdf.Render
 {
@@ -80,7 +81,7 @@ namespace QuaraNo.Common.Pdf.Render
 
         protected virtual void Init()
         {
-            defaultColor = BaseColor.BLACK;
+            defaultColor = BaseColor.Black;
             colorLessPrio = new BaseColor(128, 128, 128);
 
             using (var fontStream = typeof(PdfRendererBase).Assembly.GetManifestResourceStream("QuaraNo.Common.Pdf.Resources.Fonts.HelveticaNeue.ttf"))
@@ -91,18 +92,18 @@ namespace QuaraNo.Common.Pdf.Render
             }
 
 
-            defaultFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm), (int)Font.NORMAL, BaseColor.BLACK);
-            defaultFontBolt = CreateFont(HelveticaBold, ConvertExtension.CmToDots(defaultFontSizeCm), (int)Font.BOLD, BaseColor.BLACK);
-            defaultSmallerFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.8f), (int)Font.NORMAL, BaseColor.BLACK);
-            defaultSmallFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.7f), (int)Font.NORMAL, BaseColor.BLACK);
+            defaultFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm), (int)Font.NORMAL, BaseColor.Black);
+            defaultFontBolt = CreateFont(HelveticaBold, ConvertExtension.CmToDots(defaultFontSizeCm), (int)Font.BOLD, BaseColor.Black);
+            defaultSmallerFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.8f), (int)Font.NORMAL, BaseColor.Black);
+            defaultSmallFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.7f), (int)Font.NORMAL, BaseColor.Black);
 
 
-            Heading1 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.6f, (int)Font.BOLD, BaseColor.BLACK);
-            Heading2 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.5f, (int)Font.BOLD, BaseColor.BLACK);
-            Heading3 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.4f, (int)Font.BOLD, BaseColor.BLACK);
-            Heading4 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.3f, (int)Font.BOLD, BaseColor.BLACK);
-            Heading5 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.2f, (int)Font.BOLD, BaseColor.BLACK);
-            Heading6 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.1f, (int)Font.BOLD, BaseColor.BLACK);
+            Heading1 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.6f, (int)Font.BOLD, BaseColor.Black);
+            Heading2 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.5f, (int)Font.BOLD, BaseColor.Black);
+            Heading3 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.4f, (int)Font.BOLD, BaseColor.Black);
+            Heading4 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.3f, (int)Font.BOLD, BaseColor.Black);
+            Heading5 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.2f, (int)Font.BOLD, BaseColor.Black);
+            Heading6 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.1f, (int)Font.BOLD, BaseColor.Black);
         }
 
         public virtual Paragraph NewParagraph()

@@ -1,0 +1,6 @@
+namespace QuaraNo.Common.Imaging
+{
+    public enum ThumbnailScaling
+    {
+    }
+}
