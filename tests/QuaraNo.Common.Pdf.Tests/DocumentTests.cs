@@ -4,8 +4,6 @@ using System.Linq;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using QuaraNo.Common.Pdf.Reader;
-using SixLabors.ImageSharp;
-using SixLabors.ImageSharp.PixelFormats;
 using Xunit;
 
 namespace QuaraNo.Common.Pdf.Tests
@@ -15,14 +13,7 @@ namespace QuaraNo.Common.Pdf.Tests
         [Fact]
         public void AddPlacesAnImageInTheBox()
         {
-            var png = new MemoryStream();
-            using (var image = new Image<Rgb24>(10, 10))
-            {
-                image.SaveAsPng(png);
-            }
-
-            png.Position = 0;
-            var file = TestPdf.Write((document, renderer) => Assert.True(document.Add(png, 100, 200, 300, 250)));
+            var file = TestPdf.Write((document, renderer) => Assert.True(document.Add(TestPdf.Picture(10, 10, jpeg: false), 100, 200, 300, 250)));
 
             using (var pdf = UglyToad.PdfPig.PdfDocument.Open(file.FullName))
             {

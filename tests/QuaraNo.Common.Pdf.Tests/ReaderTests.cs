@@ -2,33 +2,12 @@ using System.IO;
 using System.Linq;
 using iTextSharp.text;
 using QuaraNo.Common.Pdf.Reader;
-using SixLabors.ImageSharp;
-using SixLabors.ImageSharp.PixelFormats;
 using Xunit;
 
 namespace QuaraNo.Common.Pdf.Tests
 {
     public class ReaderTests
     {
-        private static MemoryStream Picture(int width, int height, bool jpeg)
-        {
-            var stream = new MemoryStream();
-            using (var image = new Image<Rgb24>(width, height, new Rgb24(200, 30, 30)))
-            {
-                if (jpeg)
-                {
-                    image.SaveAsJpeg(stream);
-                }
-                else
-                {
-                    image.SaveAsPng(stream);
-                }
-            }
-
-            stream.Position = 0;
-            return stream;
-        }
-
         private static readonly FileInfo File = TestPdf.Write((document, renderer) =>
         {
             var list = renderer.CreateList(false);
@@ -37,8 +16,8 @@ namespace QuaraNo.Common.Pdf.Tests
             list.Add(item);
             document.Add(renderer.NewParagraph("Title", renderer.Heading1));
             document.Add(list);
-            document.Add(Picture(40, 20, jpeg: false), 100, 100, 200, 150);
-            document.Add(Picture(30, 60, jpeg: true), 300, 100, 330, 160);
+            document.Add(TestPdf.Picture(40, 20, jpeg: false), 100, 100, 200, 150);
+            document.Add(TestPdf.Picture(30, 60, jpeg: true), 300, 100, 330, 160);
             document.NewPage();
             document.Add(renderer.NewParagraph("Second page"));
         });

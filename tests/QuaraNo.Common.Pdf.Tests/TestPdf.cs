@@ -4,6 +4,8 @@ using System.Linq;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using QuaraNo.Common.Pdf.Render;
+using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
 
 namespace QuaraNo.Common.Pdf.Tests
 {
@@ -31,6 +33,25 @@ namespace QuaraNo.Common.Pdf.Tests
         public static string[] PageTexts(FileInfo file)
         {
             return new PdfStringReader().ReadPdfFileToPages(file.FullName).Values.Select(text => text.Trim()).ToArray();
+        }
+
+        public static MemoryStream Picture(int width, int height, bool jpeg)
+        {
+            var stream = new MemoryStream();
+            using (var image = new Image<Rgb24>(width, height, new Rgb24(200, 30, 30)))
+            {
+                if (jpeg)
+                {
+                    image.SaveAsJpeg(stream);
+                }
+                else
+                {
+                    image.SaveAsPng(stream);
+                }
+            }
+
+            stream.Position = 0;
+            return stream;
         }
 
         public static FileInfo Pages(params string[] pageTexts)
