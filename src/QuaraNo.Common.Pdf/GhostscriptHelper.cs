@@ -106,6 +106,8 @@ namespace QuaraNo.Common.Pdf
                     Image = Image.Load(tempFile.FullName),
                     ImageName = $"page_{currentPage}.png"
                 });
+
+                tempFile.Delete();
             }
 
             return result;

@@ -53,7 +53,7 @@ public static class PdfImageExtractor
 
 	public static Dictionary<string, Image> ExtractImages(string filename, int pageNumber)
 	{
-		PdfReader pdfReader = new PdfReader(filename);
+		using PdfReader pdfReader = new PdfReader(filename);
 		PdfReaderContentParser pdfReaderContentParser = new PdfReaderContentParser(pdfReader);
 		ImageRenderListener imageRenderListener = new ImageRenderListener();
 		int index = 1;

@@ -39,6 +39,7 @@ namespace QuaraNo.Common.Pdf.Tests
         public void ExtractsPagesAsImagesAt300Dpi()
         {
             var pdf = TestPdf.Pages("Page 1", "Page 2", "Page 3");
+            var tempPngs = Directory.GetFiles(Path.GetTempPath(), "*.png").Length;
 
             var range = GhostscriptHelper.ExtractPagesAsImages(pdf.FullName, 2, 3);
             var all = GSPdfImageExtractor.ExtractImages(pdf.FullName);
@@ -49,6 +50,7 @@ namespace QuaraNo.Common.Pdf.Tests
             Assert.InRange(range[0].Image.Height, 3508, 3509);
             Assert.Equal(new[] { "page_1.png", "page_2.png", "page_3.png" }, all.ConvertAll(i => i.ImageName));
             Assert.Throws<Exception>(() => GhostscriptHelper.ExtractPagesAsImages(pdf.FullName, 0, 1));
+            Assert.Equal(tempPngs, Directory.GetFiles(Path.GetTempPath(), "*.png").Length);
         }
 
         [Fact]

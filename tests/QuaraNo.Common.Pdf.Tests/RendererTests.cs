@@ -72,12 +72,16 @@ namespace QuaraNo.Common.Pdf.Tests
 
             var font = renderer.CreateFont(ttf);
             var styled = renderer.GetFont(true, true, true);
+            var bold = renderer.NewParagraph("x", renderer.defaultFont, 12, Font.BOLD, renderer.colorLessPrio);
+            var italic = renderer.NewParagraph("x", renderer.defaultFont, 12, Font.ITALIC, renderer.colorLessPrio, PdfAlignment.Right);
 
             Assert.Equal("LiberationSans-Bold", font.BaseFont.PostscriptFontName);
             Assert.Equal(renderer.DefaultFontSize, font.Size);
             Assert.Null(renderer.CreateBaseFont(new FileInfo(ttf.FullName + ".missing")));
             Assert.Throws<Exception>(() => renderer.CreateFont(new FileInfo(ttf.FullName + ".missing")));
             Assert.Equal(Font.BOLD | Font.ITALIC | Font.STRIKETHRU, styled.Style);
+            Assert.Equal((renderer.defaultFont.Size, renderer.defaultFont.Color), (styled.Size, styled.Color));
+            Assert.Equal((Font.BOLD, Font.ITALIC), (bold.Font.Style, italic.Font.Style));
             Assert.Equal(Font.NORMAL, renderer.GetFont(false, false).Style);
         }
     }

@@ -9,7 +9,7 @@ namespace QuaraNo.Common.Pdf
     {
         public string ReadPdfFile(string fileName)
         {
-            PdfReader reader = new PdfReader(fileName);
+            using PdfReader reader = new PdfReader(fileName);
             StringWriter output = new StringWriter();
             for (int i = 1; i <= reader.NumberOfPages; i++)
             {
@@ -20,7 +20,7 @@ namespace QuaraNo.Common.Pdf
 
         public Dictionary<int, string> ReadPdfFileToPages(string fileName)
         {
-            PdfReader reader = new PdfReader(fileName);
+            using PdfReader reader = new PdfReader(fileName);
             Dictionary<int, string> result = new Dictionary<int, string>();
             for (int i = 1; i <= reader.NumberOfPages; i++)
             {

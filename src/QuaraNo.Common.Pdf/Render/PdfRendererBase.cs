@@ -129,13 +129,13 @@ namespace QuaraNo.Common.Pdf.Render
 
         public virtual Paragraph NewParagraph(string text, Font font, float size, int style, BaseColor color)
         {
-            var makeFont = CreateFont(font, size, defaultFont.Style, color);
+            var makeFont = CreateFont(font, size, style, color);
             return NewParagraph(text, PdfAlignment.Left, makeFont);
         }
 
         public virtual Paragraph NewParagraph(string text, Font font, float size, int style, BaseColor color, PdfAlignment pdfAlignment)
         {
-            var makeFont = CreateFont(font, size, defaultFont.Style, color);
+            var makeFont = CreateFont(font, size, style, color);
             return NewParagraph(text, pdfAlignment, makeFont);
         }
 
@@ -384,7 +384,7 @@ namespace QuaraNo.Common.Pdf.Render
 
         public virtual Font GetFont(Font font, bool bold, bool emphasis, bool strikethrough)
         {
-            var newFont = new Font(font.BaseFont);
+            var newFont = new Font(font);
             newFont.SetStyle(
                 ((bold ? (int)Font.BOLD : (int)Font.NORMAL)) |
                 ((emphasis ? (int)Font.ITALIC : (int)Font.NORMAL)) |
