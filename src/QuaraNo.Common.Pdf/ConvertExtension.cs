@@ -27,23 +27,23 @@ namespace QuaraNo.Common.Pdf
 
         public static double CmToInch(this double value)
         {
-            return (double)(value / CmPerInch);
+            return value / CmPerInch;
         }
         public static double DotsToCm(this double value)
         {
-            return (double)((value / PointsPerInch) * CmPerInch);
+            return (value / PointsPerInch) * CmPerInch;
         }
         public static double DotsToInch(this double value)
         {
-            return (double)(value / PointsPerInch);
+            return value / PointsPerInch;
         }
         public static double CmToDots(this double value)
         {
-            return (double)((value / CmPerInch) * PointsPerInch);
+            return (value / CmPerInch) * PointsPerInch;
         }
         public static double InchToDots(this double value)
         {
-            return (double)(value * PointsPerInch);
+            return value * PointsPerInch;
         }
     }
 }
