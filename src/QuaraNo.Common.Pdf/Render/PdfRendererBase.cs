@@ -76,8 +76,8 @@ namespace QuaraNo.Common.Pdf.Render
         public virtual Font Heading5 { get; set; }
         public virtual Font Heading6 { get; set; }
 
-        public virtual iTextSharp.text.pdf.BaseFont Helvetica { get; private set; }
-        public virtual iTextSharp.text.pdf.BaseFont HelveticaBold { get; private set; }
+        public virtual BaseFont Helvetica { get; private set; }
+        public virtual BaseFont HelveticaBold { get; private set; }
 
         protected virtual void Init()
         {
@@ -92,18 +92,18 @@ namespace QuaraNo.Common.Pdf.Render
             }
 
 
-            defaultFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm), (int)Font.NORMAL, BaseColor.Black);
-            defaultFontBolt = CreateFont(HelveticaBold, ConvertExtension.CmToDots(defaultFontSizeCm), (int)Font.BOLD, BaseColor.Black);
-            defaultSmallerFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.8f), (int)Font.NORMAL, BaseColor.Black);
-            defaultSmallFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.7f), (int)Font.NORMAL, BaseColor.Black);
+            defaultFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm), Font.NORMAL, BaseColor.Black);
+            defaultFontBolt = CreateFont(HelveticaBold, ConvertExtension.CmToDots(defaultFontSizeCm), Font.BOLD, BaseColor.Black);
+            defaultSmallerFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.8f), Font.NORMAL, BaseColor.Black);
+            defaultSmallFont = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm * 0.7f), Font.NORMAL, BaseColor.Black);
 
 
-            Heading1 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.6f, (int)Font.BOLD, BaseColor.Black);
-            Heading2 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.5f, (int)Font.BOLD, BaseColor.Black);
-            Heading3 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.4f, (int)Font.BOLD, BaseColor.Black);
-            Heading4 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.3f, (int)Font.BOLD, BaseColor.Black);
-            Heading5 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.2f, (int)Font.BOLD, BaseColor.Black);
-            Heading6 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.1f, (int)Font.BOLD, BaseColor.Black);
+            Heading1 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.6f, Font.BOLD, BaseColor.Black);
+            Heading2 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.5f, Font.BOLD, BaseColor.Black);
+            Heading3 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.4f, Font.BOLD, BaseColor.Black);
+            Heading4 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.3f, Font.BOLD, BaseColor.Black);
+            Heading5 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.2f, Font.BOLD, BaseColor.Black);
+            Heading6 = CreateFont(Helvetica, ConvertExtension.CmToDots(defaultFontSizeCm) * 1.1f, Font.BOLD, BaseColor.Black);
         }
 
         public virtual Paragraph NewParagraph()
@@ -386,9 +386,9 @@ namespace QuaraNo.Common.Pdf.Render
         {
             var newFont = new Font(font);
             newFont.SetStyle(
-                ((bold ? (int)Font.BOLD : (int)Font.NORMAL)) |
-                ((emphasis ? (int)Font.ITALIC : (int)Font.NORMAL)) |
-                ((strikethrough ? (int)Font.STRIKETHRU : (int)Font.NORMAL)));
+                (bold ? Font.BOLD : Font.NORMAL) |
+                (emphasis ? Font.ITALIC : Font.NORMAL) |
+                (strikethrough ? Font.STRIKETHRU : Font.NORMAL));
             return newFont;
         }
 
