@@ -16,8 +16,7 @@ namespace QuaraNo.Common.Pdf
     {
         public static bool Available()
         {
-            var process = Process.Execute("gs", "-v", timeout: 1000);
-            return process;
+            return Process.Execute("gs", "-v", timeout: 1000);
         }
 
         public static bool SplitFile(FileInfo sourceFile, FileInfo destination, int pageFrom, int pageTill)
@@ -29,8 +28,7 @@ namespace QuaraNo.Common.Pdf
                 .Append($"-dLastPage={pageTill} ")
                 .AppendConsoleFileName(sourceFile.FullName);
 
-            var process = Process.Execute("gs", arguments: args.ToString(), timeout: 60000);
-            return process;
+            return Process.Execute("gs", arguments: args.ToString(), timeout: 60000);
         }
 
         public static bool ValidatePdf(string filename)
