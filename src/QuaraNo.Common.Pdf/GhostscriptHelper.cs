@@ -36,7 +36,7 @@ namespace QuaraNo.Common.Pdf
             var sourceFile = PathHelpers.FileInfo(filename);
             var tempFile = PathHelpers.GetTempFileInfo("pdf");
             var args = new StringBuilder()
-                .Append("-sDEVICE=pdfwrite -dSafer -dCompatibilityLevel=1.4 -dPDFSETTINGS=/printer -dNOPAUSE -dBATCH ")
+                .Append("-sDEVICE=pdfwrite -dSAFER -dCompatibilityLevel=1.4 -dPDFSETTINGS=/printer -dNOPAUSE -dBATCH ")
                 .Append($"-sOutputFile=").AppendConsoleFileName(tempFile.FullName)
                 .Append(" ")
                 .AppendConsoleFileName(sourceFile.FullName);
