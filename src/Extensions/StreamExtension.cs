@@ -6,12 +6,11 @@ internal static class StreamExtension
 {
 	public static void WriteFileToStream(this Stream stream, FileInfo file)
 	{
-		int num = 1024;
-		byte[] buffer = new byte[num];
+		byte[] buffer = new byte[1024];
 		using (BinaryReader binaryReader = new BinaryReader(File.Open(file.FullName, FileMode.Open, FileAccess.Read)))
 		{
 			int count;
-			while ((count = binaryReader.Read(buffer, 0, num)) > 0)
+			while ((count = binaryReader.Read(buffer, 0, buffer.Length)) > 0)
 			{
 				stream.Write(buffer, 0, count);
 			}
