@@ -31,7 +31,7 @@ public static class PdfImageExtractor
 		for (int i = 1; i <= pdfReader.NumberOfPages; i++)
 		{
 			ImageRenderListener imageRenderListener = new ImageRenderListener();
-			int num = 1;
+			int pageImageNumber = 1;
 			pdfReaderContentParser.ProcessContent(i, imageRenderListener);
 			if (imageRenderListener.Images.Count > 0)
 			{
@@ -40,11 +40,11 @@ public static class PdfImageExtractor
 					list.Add(new ImageIndex
 					{
 						PageNumber = i,
-						PageImageNumber = num,
+						PageImageNumber = pageImageNumber,
 						ImageName = Path.GetFileNameWithoutExtension(filename),
 						Image = image.Key
 					});
-					num++;
+					pageImageNumber++;
 				}
 			}
 		}
@@ -60,7 +60,7 @@ public static class PdfImageExtractor
 		pdfReaderContentParser.ProcessContent(pageNumber, imageRenderListener);
 		if (imageRenderListener.Images.Count > 0)
 		{
-			return imageRenderListener.Images.ToDictionary((KeyValuePair<Image, string> k) => $"{Path.GetFileNameWithoutExtension(filename)} _Page_{pageNumber:0000} _Image_{index++:0000} {k.Value}", (KeyValuePair<Image, string> v) => v.Key);
+			return imageRenderListener.Images.ToDictionary(k => $"{Path.GetFileNameWithoutExtension(filename)} _Page_{pageNumber:0000} _Image_{index++:0000} {k.Value}", v => v.Key);
 		}
 		return null;
 	}
